@@ -41,8 +41,7 @@ namespace mySozluk
             myClient.TranslateCompleted += new EventHandler<TranslateBing.TranslateCompletedEventArgs>(myClient_TranslateCompleted);
             translateCode = new List<String>();
             tranlateDisp = new List<String>();
-             // Sampled once here; later checks on this page read this field, and the empty
-             // address-change handler never refreshes it.
+             // Sampled here and refreshed whenever the network addresses change.
              online = NetworkInterface.GetIsNetworkAvailable();
             kontrol();
             NetworkChange.NetworkAddressChanged += new NetworkAddressChangedEventHandler(NetworkChange_NetworkAddressChanged);
@@ -50,7 +49,7 @@ namespace mySozluk
 
         private void NetworkChange_NetworkAddressChanged(object sender, EventArgs e)
         {
-           
+            online = NetworkInterface.GetIsNetworkAvailable();
         }
 
         /// <summary>
@@ -201,8 +200,7 @@ namespace mySozluk
                     if (lgTo.SelectedIndex != -1)
                     {
 
-                       // Uses the online value read in the constructor, not the current network
-                       // state.
+                       // The network state as last refreshed by the address-change handler.
                        if(online==true){
 
                         if (txfrom.Text != "")
