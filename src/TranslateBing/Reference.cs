@@ -1,5 +1,5 @@
-// The rest of the client that Add Service Reference generated for the translator's SOAP service
-// (LanguageService V2), with the operations the pages call, on the WCF client package.
+// The rest of the client of the translator's SOAP service (LanguageService V2), in the style of
+// the generated TranslateOptions.cs, with the operations the pages call, on the WCF client package.
 using System.Linq;
 
 namespace mySozluk.TranslateBing
