@@ -82,12 +82,14 @@ namespace mySozluk
                     }
                     catch
                     {
-                        this.NavigationService.Navigate(new Uri("/Error.xaml", UriKind.Relative));
+                        this.Loaded += (sender, e) => this.NavigationService.Navigate(new Uri("/Error.xaml", UriKind.Relative));
                     }
                 }
                 else
                 {
-                    this.NavigationService.Navigate(new Uri("/Error.xaml", UriKind.Relative));
+                    // The constructor runs before the page has a NavigationService, so the page
+                    // leaves for Error once it is loaded.
+                    this.Loaded += (sender, e) => this.NavigationService.Navigate(new Uri("/Error.xaml", UriKind.Relative));
                 }
                 
             }
@@ -100,12 +102,15 @@ namespace mySozluk
         {
             if (ceviri == true)
             {
-                // Expects at least three '|'-separated parts; fewer would throw on the indexing
-                // below.
-                String[] dizi = e.Result.Split('|');
-                ayar.Content = dizi[0];
-                Detect.Content = dizi[1];
-                trans.Content = dizi[2];
+                // The English labels of the view stay when the call fails or the reply has lost a
+                // '|'.
+                String[] dizi = e.Error == null ? e.Result.Split('|') : new String[0];
+                if (dizi.Length > 2)
+                {
+                    ayar.Content = dizi[0];
+                    Detect.Content = dizi[1];
+                    trans.Content = dizi[2];
+                }
                 // Cleared before the next request so later results go to the output box.
                 ceviri = false;
 
@@ -113,10 +118,14 @@ namespace mySozluk
                 // after localisation.
                 myClient.GetLanguagesForTranslateAsync(ID);
             }
-            else
+            else if (e.Error == null)
             {
                 txto.Text = e.Result.ToString();
 
+            }
+            else
+            {
+                this.NavigationService.Navigate(new Uri("/Error.xaml", UriKind.Relative));
             }
             
         }
@@ -125,7 +134,14 @@ namespace mySozluk
         {
             // The detected source code is paired with the target picked in lgTo; translateCode and
             // the list items share indexes.
-            myClient.TranslateAsync(ID, txfrom.Text, e.Result.ToString(),translateCode[lgTo.SelectedIndex], "text/plain", "general");
+            if (e.Error == null)
+            {
+                myClient.TranslateAsync(ID, txfrom.Text, e.Result.ToString(),translateCode[lgTo.SelectedIndex], "text/plain", "general");
+            }
+            else
+            {
+                this.NavigationService.Navigate(new Uri("/Error.xaml", UriKind.Relative));
+            }
         }
 
         private void myClient_GetTranslationsCompleted(object sender, TranslateBing.GetTranslationsCompletedEventArgs e)
@@ -135,19 +151,33 @@ namespace mySozluk
 
         private void myClient_GetLanguagesForTranslateCompleted(object sender, TranslateBing.GetLanguagesForTranslateCompletedEventArgs e)
         {
-            // Kept in the service's order so a list index maps straight to its code.
-            translateCode = e.Result.ToList();
-            // Names are asked for in the display language, for the same codes in the same order,
-            // so index i in both lists is the same language.
-            myClient.GetLanguageNamesAsync(ID, Set.Displaylanguage, e.Result);
+            if (e.Error == null)
+            {
+                // Kept in the service's order so a list index maps straight to its code.
+                translateCode = e.Result.ToList();
+                // Names are asked for in the display language, for the same codes in the same
+                // order, so index i in both lists is the same language.
+                myClient.GetLanguageNamesAsync(ID, Set.Displaylanguage, e.Result);
+            }
+            else
+            {
+                // Without codes there are no names to ask for: the page shows with empty lists.
+                myWait.Stop();
+                myCanvas.Visibility = Visibility.Collapsed;
+                myProg.Visibility = Visibility.Visible;
+            }
         }
 
         private void myClient_GetLanguageNamesCompleted(object sender, TranslateBing.GetLanguageNamesCompletedEventArgs e)
         {
-            tranlateDisp = e.Result.ToList();
-            lgFrom.ItemsSource = tranlateDisp;
-            lgTo.ItemsSource = tranlateDisp;
-            // The wait animation stops only here, once both language lists are bound.
+            if (e.Error == null)
+            {
+                tranlateDisp = e.Result.ToList();
+                lgFrom.ItemsSource = tranlateDisp;
+                lgTo.ItemsSource = tranlateDisp;
+            }
+            // The wait animation stops here, once both language lists are bound or the names
+            // could not be had.
             myWait.Stop();
             myCanvas.Visibility = Visibility.Collapsed;
             myProg.Visibility = Visibility.Visible;

@@ -61,13 +61,17 @@ namespace mySozluk
         private void myClient_TranslateCompleted(object sender, TranslateBing.TranslateCompletedEventArgs e)
         {
             // The reply is expected to hold three '|' parts, trimmed because the source text has
-            // spaces around each bar.
-            String[] Dizi = e.Result.Split('|');
-            PageTitle.Text = Dizi[0].Trim();
-            // The parts go to title, caption and button in the order 0, 2, 1, matching the source
-            // string's order.
-            DisplayBlock.Text = Dizi[2].Trim();
-            button1.Content = Dizi[1].Trim();
+            // spaces around each bar; the English labels of the view stay when the call fails or
+            // a '|' is lost.
+            String[] Dizi = e.Error == null ? e.Result.Split('|') : new String[0];
+            if (Dizi.Length > 2)
+            {
+                PageTitle.Text = Dizi[0].Trim();
+                // The parts go to title, caption and button in the order 0, 2, 1, matching the
+                // source string's order.
+                DisplayBlock.Text = Dizi[2].Trim();
+                button1.Content = Dizi[1].Trim();
+            }
             myCanvas.Visibility = Visibility.Collapsed;
             myProg.Visibility= Visibility.Visible;
             myWait.Stop();
@@ -75,15 +79,21 @@ namespace mySozluk
 
         private void myClient_GetLanguagesForTranslateCompleted(object sender, TranslateBing.GetLanguagesForTranslateCompletedEventArgs e)
         {
-            translateCode = e.Result.ToList();
-            // Names come back in the display language, in the same order as translateCode.
-            myClient.GetLanguageNamesAsync(ID, Set.Displaylanguage, e.Result);
+            if (e.Error == null)
+            {
+                translateCode = e.Result.ToList();
+                // Names come back in the display language, in the same order as translateCode.
+                myClient.GetLanguageNamesAsync(ID, Set.Displaylanguage, e.Result);
+            }
         }
 
         private void myClient_GetLanguageNamesCompleted(object sender, TranslateBing.GetLanguageNamesCompletedEventArgs e)
         {
-            tranlateDisp = e.Result.ToList();
-            listBox1.ItemsSource = tranlateDisp;
+            if (e.Error == null)
+            {
+                tranlateDisp = e.Result.ToList();
+                listBox1.ItemsSource = tranlateDisp;
+            }
         }
 
         private void PhoneApplicationPage_Loaded(object sender, RoutedEventArgs e)

@@ -3,7 +3,11 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.IsolatedStorage;
 using System.Linq;
+using System.Net;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
 using System.ServiceModel;
+using System.Threading;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Microsoft.Phone;
@@ -16,7 +20,20 @@ using Xunit;
 /// <summary>The jobs of mySozluk, run through App on the phone stand-in against the translator stand-in.</summary>
 public class AppTests
 {
-    static AppTests() => Translator.Server.Start("http://localhost:8730/");
+    private static HttpListener translator;
+
+    static AppTests() => translator = Translator.Server.Start("http://localhost:8730/");
+
+    /// <summary>Runs the action with the translator stopped, as when the service can't be reached.</summary>
+    private static void TranslatorDown(Action action)
+    {
+        translator.Stop();
+        try { action(); }
+        finally { translator = Translator.Server.Start("http://localhost:8730/"); }
+    }
+
+    [DllImport("libc")]
+    private static extern int unshare(int flags);
 
     private readonly string settings = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
 
@@ -138,6 +155,28 @@ public class AppTests
     }
 
     [Fact]
+    public void SavingSettingsAfterTheNetworkDropsOpensTheErrorPage()
+    {
+        ExceptionDispatchInfo error = null;
+        var phone = new Thread(() =>
+        {
+            try
+            {
+                Launch<Page1>();
+                // CLONE_NEWNET: this thread alone moves to a network namespace with no network.
+                Assert.Equal(0, unshare(0x40000000));
+                Tap("button1");
+                Assert.IsType<Error>(Device.Page);
+                Assert.True(Named<Storyboard>("Gitti").IsRunning);
+            }
+            catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
+        });
+        phone.Start();
+        phone.Join();
+        error?.Throw();
+    }
+
+    [Fact]
     public void OfflineLaunchShowsTheErrorPage()
     {
         var start = new ProcessStartInfo("unshare", "-n dotnet PhoneHost.dll " + settings)
@@ -165,5 +204,40 @@ public class AppTests
         client.TranslateCompleted += (sender, e) => error = e.Error;
         Device.Run(() => client.TranslateAsync("", "house", "en", "fr", "text/plain", "general"));
         Assert.IsType<FaultException>(error);
+    }
+
+    [Fact]
+    public void FailedServiceCallsLeaveEnglishLabelsAndStopTheWait()
+    {
+        // A failed Translate or Detect opens the Error page, which online routes to a new MainPage
+        // whose calls fail too; so do those of Settings.
+        Launch<Page1>();
+        foreach (bool detect in new[] { false, true })
+        {
+            MainPage page = Launch<MainPage>();
+            if (detect) Tap("Detect");
+            Pick("lgFrom", 0);
+            Pick("lgTo", 1);
+            Type("house");
+            TranslatorDown(() =>
+            {
+                Tap("trans");
+                Assert.NotSame(page, Device.Page);
+                Assert.False(Named<Storyboard>("myWait").IsRunning);
+                Tap("ayar");
+                Assert.False(Named<Storyboard>("myWait").IsRunning);
+            });
+        }
+
+        // The service can't translate into French: labels and language names fail, the codes come.
+        IsolatedStorageSettings.ApplicationSettings["MySet"] = "{\"Displaylanguage\":\"fr\"}";
+        Launch<MainPage>();
+        Assert.Equal("Translate", Named<Button>("trans").Content);
+        Assert.Null(Named<ListBox>("lgTo").ItemsSource);
+        Assert.False(Named<Storyboard>("myWait").IsRunning);
+        Tap("ayar");
+        Assert.Equal("Save", Named<Button>("button1").Content);
+        Assert.Null(Named<ListBox>("listBox1").ItemsSource);
+        Assert.False(Named<Storyboard>("myWait").IsRunning);
     }
 }
