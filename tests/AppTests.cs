@@ -20,16 +20,18 @@ using Xunit;
 /// <summary>The jobs of mySozluk, run through App on the phone stand-in against the translator stand-in.</summary>
 public class AppTests
 {
+    private const string TranslatorAddress = "http://localhost:8730/";
+
     private static HttpListener translator;
 
-    static AppTests() => translator = Translator.Server.Start("http://localhost:8730/");
+    static AppTests() => translator = Translator.Server.Start(TranslatorAddress);
 
     /// <summary>Runs the action with the translator stopped, as when the service can't be reached.</summary>
     private static void TranslatorDown(Action action)
     {
         translator.Stop();
         try { action(); }
-        finally { translator = Translator.Server.Start("http://localhost:8730/"); }
+        finally { translator = Translator.Server.Start(TranslatorAddress); }
     }
 
     [DllImport("libc")]
