@@ -120,7 +120,7 @@ namespace mySozluk
             }
             else if (e.Error == null)
             {
-                txto.Text = e.Result.ToString();
+                txto.Text = e.Result;
 
             }
             else
@@ -136,7 +136,7 @@ namespace mySozluk
             // the list items share indexes.
             if (e.Error == null)
             {
-                myClient.TranslateAsync(ID, txfrom.Text, e.Result.ToString(),translateCode[lgTo.SelectedIndex], "text/plain", "general");
+                myClient.TranslateAsync(ID, txfrom.Text, e.Result,translateCode[lgTo.SelectedIndex], "text/plain", "general");
             }
             else
             {

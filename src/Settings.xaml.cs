@@ -117,7 +117,7 @@ namespace mySozluk
             // With nothing selected the display language falls back to "en".
             if (listBox1.SelectedIndex != -1)
             {
-                Set.Displaylanguage = translateCode[ listBox1.SelectedIndex].ToString();
+                Set.Displaylanguage = translateCode[ listBox1.SelectedIndex];
             }
             else
             {
