@@ -17,7 +17,7 @@ using Xunit;
 // One app, one UI thread and one settings store at a time, as on the phone.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The jobs of mySozluk, run through App on the phone stand-in against the translator stand-in.</summary>
+/// <summary>What mySozluk does, run through App on the phone stand-in against the translator stand-in.</summary>
 public class AppTests
 {
     private const string TranslatorAddress = "http://localhost:8730/";
